@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class SignalXPTrigger : MonoBehaviour {
+
+	public Signal MySignal;
+
+}
