@@ -76,7 +76,7 @@ public class TrainEngine : MonoBehaviour {
 			}
 			other.gameObject.SetActive (false);
 		} else if (other.GetComponent<AITrigger> ()) {
-			if (other.GetComponent<AITrigger> ().TriggerType == AITrigger.Types.Extra) {
+			if (other.GetComponent<AITrigger> ().TriggerType == TriggerType.Extra) {
 				other.GetComponent<AITrigger> ().StartAITrain ();
 				other.gameObject.SetActive (false);
 				if (GameManager.instance.SelLevel != 2) {

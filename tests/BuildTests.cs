@@ -1,0 +1,6 @@
+using Xunit;
+
+public class BuildTests {
+	[Fact]
+	public void ScriptsLoad () => Assert.NotNull (typeof (GameManager));
+}
