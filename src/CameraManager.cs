@@ -18,6 +18,9 @@ public class CameraManager : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		instance = this;
+		GameStartAnim.AnimationFinished += CameraActionFinished;
+		PickupAnim.AnimationFinished += CameraActionFinished;
+		DropAnim.AnimationFinished += CameraActionFinished;
 		FirstPickupAnim ();
 	}
 

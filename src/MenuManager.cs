@@ -43,6 +43,11 @@ public class MenuManager : MonoBehaviour {
 			PlayerPrefs.SetFloat("Sound",1);
 		
 		}
+
+		if(!PlayerPrefs.HasKey("LevelsUnlocked"))
+		{
+			PlayerPrefs.SetInt("LevelsUnlocked",1);
+		}
 		AudioListener.volume=PlayerPrefs.GetFloat("Music");
 
 	}
@@ -96,6 +101,20 @@ public class MenuManager : MonoBehaviour {
 
 	}
 
+
+	//Level selection buttons: an unlocked level is stored and the train selection follows
+	public void SelectLevel(int level)
+	{
+		if (level <= PlayerPrefs.GetInt("LevelsUnlocked"))
+		{
+			PlayerPrefs.SetInt("SelectedLevel", level);
+			ShowMenu(2);
+		}
+		else
+		{
+			Debug.Log("Locked");
+		}
+	}
 
 	public void ShowAchievements()
 	{

@@ -49,6 +49,8 @@ public class TrainController : MonoBehaviour {
 	}
 
 	void Update () {
+		// The lead cart's speed in km/h, the unit of the speed limits.
+		GameManager.instance.TrainSpeed = (int)(FirstCart.GetComponent<Rigidbody> ().velocity.magnitude * 3.6f);
 		if (TrackManager.instance.TotalTrackLength != 0) {
 			GameManager.instance.DistanceTravelled = (int)Progress ();
 		}

@@ -69,7 +69,7 @@ public class TrainSelection : MonoBehaviour
 
         }
 
-        CurIndex = Mathf.Clamp(CurIndex, 1, 15);
+        CurIndex = Mathf.Clamp(CurIndex, 1, AllCars.Length);
         UpdateTrains();
     }
 
