@@ -182,11 +182,13 @@ public static class Scenes {
 			}
 			tracks.GameTracks.Add (track);
 		}
-		Track right = Make ("RightBranch", tracks, new Vector3 (0, 0, 350), typeof (Track), typeof (MeshCollider)).GetComponent<Track> ();
+		Track right = Make ("RightBranch", tracks, new Vector3 (0, 0, 350), typeof (Track)).GetComponent<Track> ();
 		right.transform.rotation = Quaternion.Euler (0, 30, 0);
 		right.TrackIndex = -1;
 		tracks.ExtraPlayerTracks = new List<Track> { right };
-		tracks.GameTracks[7].gameObject.AddComponent<MeshCollider> ();
+		foreach (Track branch in new[] { tracks.GameTracks[7], right }) {
+			branch.gameObject.AddComponent<MeshCollider> ().isTrigger = true;
+		}
 		TurnTrigger turn = Trigger ("Junction", new Vector3 (0, 0, 325), new Vector3 (10, 10, 50), "Untagged", typeof (TurnTrigger)).GetComponent<TurnTrigger> ();
 		turn.EntryTrack = tracks.GameTracks[6];
 		turn.LeftTrack = tracks.GameTracks[7];
@@ -337,7 +339,7 @@ public static class Scenes {
 		aiTrack.transform.rotation = Quaternion.Euler (0, 90, 0);
 		aiTrack.Length = 200;
 		GameObject aiTrain = Make ("AITrain", null, typeof (AITrainController));
-		foreach ((string name, float along, Type role) in new[] { ("AIEngine", 40f, typeof (AIEngine)), ("AILastCoach", 30f, typeof (AITrainEndBoggie)) }) {
+		foreach ((string name, float along, Type role) in new[] { ("AIEngine", 10f, typeof (AIEngine)), ("AILastCoach", 0f, typeof (AITrainEndBoggie)) }) {
 			GameObject cart = Make (name, aiTrain, typeof (TrackCart), typeof (BoxCollider), typeof (Rigidbody), role);
 			cart.tag = "AITrain";
 			cart.GetComponent<BoxCollider> ().size = new Vector3 (10, 4, 4);

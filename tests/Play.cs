@@ -28,8 +28,11 @@ public abstract class Play {
 		PlayerPrefs.SetInt ("LevelsUnlocked", level);
 		PlayerPrefs.SetString ("TrainUnlocked" + train, "true");
 		PlayerPrefs.SetInt ("SelectedTrain", train);
-		Do ("click MenuManager SelectLevel " + level, "click TrainSelection GotoLevel", "wait 3.2", "click GameManager OpenDoors", "wait 4.1", "click GameManager CloseDoors", "wait 1");
+		Do ("click MenuManager SelectLevel " + level, "click TrainSelection GotoLevel", "wait 3.2");
+		Reboard ();
 	}
+
+	protected static void Reboard () => Do ("click GameManager OpenDoors", "wait 4.1", "click GameManager CloseDoors", "wait 1");
 
 	protected static ZenFulcrum.Track.TrackCart Lead => GameManager.instance.trainController.FirstCart;
 
