@@ -3,8 +3,6 @@ using UnityEngine.UI;
 using Xunit;
 
 public class LevelTests : Play {
-	static string Text (string name) => Find (name).GetComponent<Text> ().text;
-
 	static void StopAtFirstStation () {
 		DriveTo (180, 0.5f);
 		Do ("click GameManager Brake true", "wait 4");

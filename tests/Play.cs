@@ -23,6 +23,8 @@ public abstract class Play {
 
 	protected static bool Shown (string name) => GameObject.Find (name) != null;
 
+	protected static string Text (string name) => Find (name).GetComponent<UnityEngine.UI.Text> ().text;
+
 	// Chooses the level and train from the menu, then boards: the doors close and the controls show.
 	protected static void Board (int level, int train = 1) {
 		PlayerPrefs.SetInt ("LevelsUnlocked", level);
@@ -36,10 +38,10 @@ public abstract class Play {
 
 	protected static ZenFulcrum.Track.TrackCart Lead => GameManager.instance.trainController.FirstCart;
 
-	// Drives on with the throttle at the given value until the lead cart passes z.
+	// Drives on with the throttle at the given value until the lead cart passes z or the game pauses.
 	protected static void DriveTo (float z, float throttle = 1) {
 		Do ("slider AccelSlider " + throttle);
-		for (int frames = 0; Lead.transform.position.z < z && frames < 3000; frames++) {
+		for (int frames = 0; Lead.transform.position.z < z && frames < 3000 && Time.timeScale > 0; frames++) {
 			Engine.Frame ();
 		}
 	}
