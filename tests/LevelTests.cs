@@ -186,7 +186,8 @@ public class LevelTests : Play {
 		Assert.True (Shown ("LevelSelection"));
 		Do ("scene Result", "click Results Home", "wait 0.1");
 		Assert.True (Shown ("MainMenu"));
-		Do ("scene Result", "click Results Next", "wait 0.1");
+		Do ("scene Result", "click Results MoreGames", "click Results Next", "wait 0.1");
 		Assert.True (Shown ("LevelSelection"));
+		Assert.Contains ("more games: no service is signed in", log.ToString ());
 	}
 }
