@@ -29,7 +29,7 @@ public static class Scenes {
 			BuildTwoD ();
 			break;
 		default:
-			BuildLevel ();
+			BuildLevel (int.Parse (scene.Substring ("Level".Length)));
 			break;
 		}
 	}
@@ -168,8 +168,7 @@ public static class Scenes {
 
 	// The route runs north (+z) on tracks 1 to 8 of 50 m; a junction on track 7 leads left on to the
 	// last station or right to a barricade; an AI train crosses the route at z 150.
-	static void BuildLevel () {
-		int level = PlayerPrefs.GetInt ("SelectedLevel");
+	static void BuildLevel (int level) {
 		GameManager game = Make ("GameManager", null, typeof (AudioSource), typeof (GameManager)).GetComponent<GameManager> ();
 		TrackManager tracks = Make ("TrackManager", null, typeof (TrackManager)).GetComponent<TrackManager> ();
 		tracks.GameTracks = new List<Track> ();
@@ -274,7 +273,7 @@ public static class Scenes {
 			}
 		}
 
-		BuildStations (level);
+		BuildStations ();
 		BuildTrackside (level);
 	}
 
@@ -292,7 +291,7 @@ public static class Scenes {
 	}
 
 	// The station at z 200 and the last one at z 390, with a crowd by the first.
-	static void BuildStations (int level) {
+	static void BuildStations () {
 		Trigger ("Station2", new Vector3 (0, 0, 200), new Vector3 (10, 10, 20), "ParkingTrigger");
 		Trigger ("Station3", new Vector3 (0, 0, 390), new Vector3 (10, 10, 20), "ParkingTrigger");
 		GameObject crowd = Hidden (Make ("Crowd", null));
