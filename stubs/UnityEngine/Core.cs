@@ -208,12 +208,12 @@ namespace UnityEngine {
 		internal bool awoken, started;
 
 		public void Invoke (string method, float seconds) {
-			Engine.Invokes.Add ((this, method, seconds));
+			Engine.Timers.Add (new Engine.Timer { owner = this, method = method, wait = seconds });
 		}
 
 		public IEnumerator StartCoroutine (IEnumerator routine) {
-			Engine.Coroutine c = new Engine.Coroutine { owner = this, routine = routine };
-			Engine.Coroutines.Add (c);
+			Engine.Timer c = new Engine.Timer { owner = this, routine = routine };
+			Engine.Timers.Add (c);
 			Engine.Step (c);
 			return routine;
 		}
@@ -222,7 +222,7 @@ namespace UnityEngine {
 			StartCoroutine ((IEnumerator)Engine.Find (GetType (), method).Invoke (this, null));
 
 		public void StopCoroutine (IEnumerator routine) {
-			Engine.Coroutines.RemoveAll (c => c.routine == routine);
+			Engine.Timers.RemoveAll (c => c.routine == routine);
 		}
 	}
 
@@ -245,10 +245,11 @@ namespace UnityEngine {
 		public static Action<string> Build;
 		public static bool Loading { get; private set; }
 		internal static string PendingScene;
-		internal static readonly List<(MonoBehaviour owner, string method, float seconds)> Invokes = new List<(MonoBehaviour, string, float)> ();
-		internal static readonly List<Coroutine> Coroutines = new List<Coroutine> ();
-		internal class Coroutine {
+		// Invokes (by method name) and coroutines (by routine), each waiting its scaled seconds.
+		internal static readonly List<Timer> Timers = new List<Timer> ();
+		internal class Timer {
 			public MonoBehaviour owner;
+			public string method;
 			public IEnumerator routine;
 			public float wait;
 		}
@@ -258,8 +259,7 @@ namespace UnityEngine {
 			foreach (GameObject go in Objects.Where (go => !go.transform.root.gameObject.persistent && go.transform.parent == null).ToList ()) {
 				Object.Destroy (go);
 			}
-			Invokes.RemoveAll (i => !i.owner.gameObject);
-			Coroutines.RemoveAll (c => !c.owner.gameObject);
+			Timers.RemoveAll (t => !t.owner.gameObject);
 			Physics.Contacts.Clear ();
 			Application.loadedLevelName = scene;
 			int kept = Objects.Count;
@@ -305,22 +305,16 @@ namespace UnityEngine {
 				Call (b, "Start");
 			}
 			Each (running, "Update");
-			foreach (var invoke in Invokes.ToList ()) {
-				Invokes.Remove (invoke);
-				if (!invoke.owner.gameObject) {
-					continue;
-				}
-				if (invoke.seconds > Time.deltaTime / 2) {
-					Invokes.Add ((invoke.owner, invoke.method, invoke.seconds - Time.deltaTime));
-				} else {
-					Call (invoke.owner, invoke.method);
-				}
-			}
-			foreach (Coroutine c in Coroutines.ToList ()) {
-				if (!c.owner.gameObject.activeInHierarchy) {
-					Coroutines.Remove (c);
-				} else if ((c.wait -= Time.deltaTime) <= Time.deltaTime / 2) {
-					Step (c);
+			foreach (Timer t in Timers.ToList ()) {
+				if (!t.owner.gameObject || (t.routine != null && !t.owner.gameObject.activeInHierarchy)) {
+					Timers.Remove (t);
+				} else if ((t.wait -= Time.deltaTime) <= Time.deltaTime / 2) {
+					if (t.routine != null) {
+						Step (t);
+					} else {
+						Timers.Remove (t);
+						Call (t.owner, t.method);
+					}
 				}
 			}
 			Each (Running (), "LateUpdate");
@@ -342,9 +336,9 @@ namespace UnityEngine {
 			}
 		}
 
-		internal static void Step (Coroutine c) {
+		internal static void Step (Timer c) {
 			if (!c.routine.MoveNext ()) {
-				Coroutines.Remove (c);
+				Timers.Remove (c);
 			} else {
 				c.wait = c.routine.Current is WaitForSeconds w ? w.seconds : 0;
 			}
