@@ -105,8 +105,10 @@ namespace UnityEngine {
 
 		public T GetComponent<T> () => components.OfType<T> ().FirstOrDefault ();
 		public T[] GetComponents<T> () => components.OfType<T> ().ToArray ();
-		public T[] GetComponentsInChildren<T> () =>
-			Engine.Objects.Where (each => each.activeInHierarchy && each.transform.IsChildOf (transform)).SelectMany (each => each.components.OfType<T> ()).ToArray ();
+		public T[] GetComponentsInChildren<T> () => ActiveTree ().SelectMany (each => each.components.OfType<T> ()).ToArray ();
+
+		// This object and its descendants that are active, in creation order.
+		List<GameObject> ActiveTree () => Engine.Objects.Where (each => each.activeInHierarchy && each.transform.IsChildOf (transform)).ToList ();
 
 		public static GameObject Find (string name) => Engine.Objects.FirstOrDefault (each => each.name == name && each.activeInHierarchy);
 
@@ -118,7 +120,7 @@ namespace UnityEngine {
 		}
 
 		public void BroadcastMessage (string method, object value = null) {
-			foreach (GameObject each in Engine.Objects.Where (each => each.activeInHierarchy && each.transform.IsChildOf (transform)).ToList ()) {
+			foreach (GameObject each in ActiveTree ()) {
 				each.SendMessage (method, value);
 			}
 		}
@@ -256,7 +258,7 @@ namespace UnityEngine {
 
 		// Unloads every object that was not kept with DontDestroyOnLoad, then builds and wakes the scene.
 		public static void Load (string scene) {
-			foreach (GameObject go in Objects.Where (go => !go.transform.root.gameObject.persistent && go.transform.parent == null).ToList ()) {
+			foreach (GameObject go in Objects.Where (go => go.transform.parent == null && !go.persistent).ToList ()) {
 				Object.Destroy (go);
 			}
 			Timers.RemoveAll (t => !t.owner.gameObject);

@@ -147,11 +147,12 @@ namespace UnityEngine {
 				body.transform.position += (Vector3)body.velocity * Time.deltaTime;
 			}
 			List<Collider> colliders = active.SelectMany (go => go.GetComponents<Collider> ()).Where (c => c.enabled).ToList ();
+			HashSet<Collider> present = new HashSet<Collider> (colliders), withBody = new HashSet<Collider> (colliders.Where (c => c.GetComponent<Rigidbody> () != null));
 			HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)> ();
 			for (int i = 0; i < colliders.Count; i++) {
 				for (int j = i + 1; j < colliders.Count; j++) {
 					Collider a = colliders[i], b = colliders[j];
-					if (a.gameObject != b.gameObject && (a.GetComponent<Rigidbody> () != null || b.GetComponent<Rigidbody> () != null) && Overlap (a, b)) {
+					if (a.gameObject != b.gameObject && (withBody.Contains (a) || withBody.Contains (b)) && Overlap (a, b)) {
 						touching.Add ((a, b));
 					}
 				}
@@ -159,7 +160,7 @@ namespace UnityEngine {
 			foreach ((Collider a, Collider b) in touching) {
 				Report (a, b, Contacts.Contains ((a, b)) ? "Stay" : "Enter");
 			}
-			foreach ((Collider a, Collider b) in Contacts.Where (pair => !touching.Contains (pair) && colliders.Contains (pair.Item1) && colliders.Contains (pair.Item2))) {
+			foreach ((Collider a, Collider b) in Contacts.Where (pair => !touching.Contains (pair) && present.Contains (pair.Item1) && present.Contains (pair.Item2))) {
 				Report (a, b, "Exit");
 			}
 			Contacts.Clear ();
