@@ -24,13 +24,14 @@ public class AITrigger : MonoBehaviour
     }
 
     /// <summary>
-    /// Starting the referenced train also turns this trigger's signal red.
+    /// Starting the referenced train also turns this trigger's signal red, unless it has none.
     /// </summary>
     public void StartAITrain()
     {
         AITrain.GetComponent<AITrainController>().StartTrain();
 
-        SignalObj.RedSignal();
+        if (!NoSignal)
+            SignalObj.RedSignal();
     }
 
     public void StopTrain()

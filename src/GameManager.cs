@@ -326,6 +326,7 @@ public class GameManager : MonoBehaviour {
 
 	public void LevelFail(){
 		LevelCompleted = false;
+		Time.timeScale = 1;
 		Application.LoadLevel ("Result");
 	}
 

@@ -56,7 +56,7 @@ public class Settings : MonoBehaviour {
 	public void CheckSound()
 	{
 
-		if(PlayerPrefs.GetInt("soundKey")==0)
+		if(AudioListener.volume!=0)
 		{
 
 			SoundButn.sprite = SoundSprites[0];

@@ -7,7 +7,7 @@ public class TrainEngine : MonoBehaviour {
 			GameManager.instance.Crashed = true;
 			GameManager.instance.ShowLifePanel (true);
 			// Pushes the barricade back one unit along its own forward axis.
-			collision.transform.localPosition -= collision.transform.forward;
+			collision.transform.position -= collision.transform.forward;
 		}
 
 	}

@@ -109,6 +109,7 @@ public class TrainSelection : MonoBehaviour
         {
 
             PriceText.text = TrainPrices[CurIndex - 1].ToString();
+            Lock.SetActive(true);
             BuyButton.SetActive(true);
             PricePatch.SetActive(true);
             Fshare.SetActive(false);

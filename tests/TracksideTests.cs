@@ -157,4 +157,12 @@ public class TracksideTests : Play {
 		Do ("click GameManager RespawnTrain");
 		Assert.False (Shown ("AITrain"));
 	}
+
+	[Fact]
+	public void FailingFromTheLifePanelRestartsTime () {
+		Board (3);
+		DriveTo (140, 0.5f);
+		Do ("click GameManager Brake true", "wait 8", "click GameManager LevelFail", "wait 1.1");
+		Assert.Contains ("AdManager: LF page", log.ToString ());
+	}
 }
