@@ -41,8 +41,6 @@ public class OrbitCamera : MonoBehaviour
 
         DiffValue = new Vector2(-0.05f, -0.1f);
 
-        Vector3 tmp0 = target.transform.position;
-
         Vector3 angles = transform.localEulerAngles;
         x = angles.y;
         y = angles.x;
@@ -158,10 +156,7 @@ public class OrbitCamera : MonoBehaviour
         transform.localPosition = position;
 
         //Keeps the target in the middle(center of the screen)
-        Vector3 position1 = this.transform.position;
-
-        Vector3 position2 = target.position;
-        Vector3 relativePos = position2 - position1;
+        Vector3 relativePos = target.position - transform.position;
         transform.rotation = Quaternion.LookRotation(relativePos);
     }
 
