@@ -29,12 +29,12 @@ namespace Examples
 				// negates its speed.
 				if (playerCtrl.facingRight)
 				{
-					Rigidbody2D bulletInstance = Instantiate(rocket, transform.position, Quaternion.Euler(Vector3.zero)) as Rigidbody2D;
+					Rigidbody2D bulletInstance = Instantiate(rocket, transform.position, Quaternion.Euler(Vector3.zero));
 					bulletInstance.velocity = new Vector2(speed, 0f);
 				}
 				else
 				{
-					Rigidbody2D bulletInstance = Instantiate(rocket, transform.position, Quaternion.Euler(new Vector3(0f, 0f, 180f))) as Rigidbody2D;
+					Rigidbody2D bulletInstance = Instantiate(rocket, transform.position, Quaternion.Euler(new Vector3(0f, 0f, 180f)));
 					bulletInstance.velocity = new Vector2(-speed, 0f);
 				}
 			}
