@@ -176,8 +176,8 @@ public class GameManager : MonoBehaviour {
 	/// Bell, horn and brake share one AudioSource, so starting one replaces whichever clip is
 	/// playing.
 	/// </summary>
-	public void bellbutton(bool play1){
-		if (play1) {
+	public void bellbutton(bool play){
+		if (play) {
 			SoundSource.clip = bellclip;
 			SoundSource.loop = true;
 			SoundSource.Play();
